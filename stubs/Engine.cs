@@ -20,6 +20,7 @@ namespace UnityEngine {
 		static readonly Dictionary<(System.Type, string), MethodInfo> methods = new Dictionary<(System.Type, string), MethodInfo>();
 		static int frameCount;
 		static string lastGui = "";
+		static readonly HashSet<string> logged = new HashSet<string>();
 
 		/// <summary>Registers a scene in build order; build makes its objects.</summary>
 		public static void AddScene(string name, System.Action build){ scenes.Add(new KeyValuePair<string, System.Action>(name, build)); }
@@ -88,7 +89,13 @@ namespace UnityEngine {
 		internal static void Call(Component c, string method, params object[] args){
 			if (!methods.TryGetValue((c.GetType(), method), out var info))
 				methods[(c.GetType(), method)] = info = c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			if (info != null && Runs(c)) info.Invoke(c, BindingFlags.DoNotWrapExceptions, null, info.GetParameters().Length == 0 ? null : args, null);
+			if (info == null || !Runs(c)) return;
+			try {
+				info.Invoke(c, BindingFlags.DoNotWrapExceptions, null, info.GetParameters().Length == 0 ? null : args, null);
+			} catch (System.Exception e) {
+				// As in the engine, a script's exception is logged and the frame goes on; each once.
+				if (logged.Add(c.GetType().Name + "." + method + ": " + e.Message)) System.Console.WriteLine("Exception in " + c.GetType().Name + "." + method + ": " + e.Message);
+			}
 		}
 
 		internal static void After(float seconds, Object owner, System.Action action){

@@ -6,10 +6,13 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>Runs the example's commands and keeps what the program printed.</summary>
-public abstract class Played {
+public abstract class Played : System.IDisposable {
 	protected readonly StringWriter output = new StringWriter();
 
 	protected Played(){ System.Console.SetOut(output); }
+
+	/// <summary>No script may throw on the way.</summary>
+	public void Dispose(){ Assert.DoesNotContain("Exception in ", output.ToString()); }
 
 	protected static string Run(params string[] commands){
 		string status = null;
