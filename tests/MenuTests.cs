@@ -48,4 +48,26 @@ public class MenuTests : Played {
 		Run("click ExitYes");
 		Assert.True(Engine.quit);
 	}
+
+	[Fact]
+	public void GazeOpensMapSelectionThenTheGame(){
+		Program.Start("MainMenu_VR");
+		Assert.True(Shown("NotSupported") && Shown("message"));
+		Run("wait 200");
+		Assert.True(!Shown("message") && !Shown("menuUI") && Shown("MapSelection"));
+		Assert.Contains("Button will press in : 1", output.ToString());
+		Run("key Escape");
+		Assert.False(Engine.quit);
+		Run("wait 100", "look 40 0", "wait 10", "look 0 0", "wait 150");
+		Assert.Equal("MainMenu_VR", Engine.scene);
+		Run("wait 40");
+		Assert.Equal("DinoRush", Engine.scene);
+	}
+
+	[Fact]
+	public void EscapeQuitsTheGazeMenu(){
+		Program.Start("MainMenu_VR");
+		Run("key Escape");
+		Assert.True(Engine.quit);
+	}
 }
