@@ -24,13 +24,15 @@ public class BiteDetect : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// The IsDead guard limits this to one bite, point and scream per soldier.
+		// The IsDead guard limits this to one bite, point and scream per soldier. Clearing the
+		// soldier's isAlive stops its chasing and shooting.
 		if(Vector3.Distance(transform.position, BitePoint.transform.position) < 2.5 && !IsDead){
 			
 			DinoScript.DinoBite();
 			ScreamObj.Play();
 			animation.Play("soldierDieFront");
 			IsDead = true;
+			ScriptOfSoldier.isAlive = false;
 			DinoScript.points++;
 			rigidbody.isKinematic = true;
 			rigidbody.detectCollisions = false;

@@ -24,13 +24,14 @@ public class ShotAt : MonoBehaviour
 
 
 	
-		// Only objects named exactly "bullet(Clone)" count. Each hit takes 1 and health stops at
-		// 0.
+		// Only objects named exactly "bullet(Clone)" count. Each hit takes 1 and bleeds, and health
+		// stops at 0.
 		if(col.gameObject.name=="bullet(Clone)"&& health>0)
 
 			{
 			
 				health--;
+				bloodf();
 				
 			}
 		// The bars are refreshed on every collision, not just bullet hits.
