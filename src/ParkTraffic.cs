@@ -44,26 +44,26 @@ public class ParkTraffic : MonoBehaviour {
 		int maxIndex= DistArray.ToList().IndexOf(max);
 
 		
-		// Farthest of points 2, 5, 8, 11 maps to spawn point 1, 3, 5, 7. For example, points[8]
-		// farthest gives a spawn at points[5].
+		// The car spawns on the farthest of points 2, 5, 8, 11. For example, points[8] farthest
+		// gives a spawn at points[8].
 		switch(maxIndex)
 			{
 
 			case 0:
 			
-			Destpoint = 1;
+			Destpoint = 2;
 			break;
 
 			case 1:
-			Destpoint = 3;
-			break;
-
-			case 2:
 			Destpoint = 5;
 			break;
 
+			case 2:
+			Destpoint = 8;
+			break;
+
 			case 3:
-			Destpoint = 7;
+			Destpoint = 11;
 			break;
 			
 

@@ -67,8 +67,8 @@ public class TraficCar : MonoBehaviour {
 			}
 			
 			
-			// Always uses CarPrefab[3], so the array needs at least 4 entries.
-			int prefabIndex = 3;
+			// Range(0,7) returns 0 to 6, so CarPrefab needs at least 7 entries.
+			int prefabIndex = UnityEngine.Random.Range(0,7);
 			car = (GameObject)Instantiate(CarPrefab[prefabIndex], points[Destpoint].position,points[Destpoint].rotation);
 			// agent is assigned only when the spawned car's agent is enabled. The movement block
 			// below is gated on the same check.
