@@ -113,4 +113,83 @@ public class GameTests : Played {
 		Assert.Equal(0, Dino.transform.position.y, 0);
 		Assert.NotEqual(0, (int)(Dino.rigidbody.constraints & RigidbodyConstraints.FreezePositionY));
 	}
+
+	static GameObject[] Clones(string name){ return Engine.objects.Where(o => o.name.StartsWith(name) && o.name.EndsWith("(Clone)")).ToArray(); }
+	static AudioSource Sound(GameObject go, string child){ return Engine.objects.Single(o => o.name == child && o.transform.parent == go.transform).GetComponent<AudioSource>(); }
+	static float Far(GameObject go, Vector3 from){ return Vector3.Distance(go.transform.position, from); }
+
+	[Fact]
+	public void CiviliansSpawnFleeAreBittenEatenAndLeave(){
+		Program.Start("DinoRush");
+		var spawner = Program.Find<CivilanScript>();
+		var person = spawner.person;
+		Assert.Equal(person, Clones("").Single(o => o.name.Contains("Civilian")));
+		Assert.Equal(new[] { 1, 3, 5, 7 }.Max(i => Far(spawner.points[i].gameObject, new Vector3())), Far(person, new Vector3()), 3);
+		Run("wait 1");
+		Assert.Contains(person.animation.current, new[] { "walk", "maleWalk" });
+		Assert.True(Until(() => Far(person, new Vector3()) < 34, 1800));
+		Run("wait 1");
+		Assert.Contains(person.animation.current, new[] { "run", "maleRun" });
+		Assert.Equal(6, person.GetComponent<NavMeshAgent>().speed);
+		Assert.True(Until(() => Player.points == 1, 1200));
+		Run("wait 1");
+		Assert.Equal(("Bite", "1"), (Clip, Scenes.pointLabel.text));
+		Assert.True(Sound(person, "Scream").isPlaying);
+		Assert.NotEmpty(Clones("blood"));
+		var hunger = Player.hunger;
+		Run("click DinoEat", "wait 59");
+		Assert.Equal(hunger - 10 + 60 * 0.003f, Player.hunger, 2);
+		Run("click DinoLeftRotate", "wait 179", "click DinoRun");
+		Assert.True(Until(() => Far(Dino, spawner.transform.position) > 80, 600));
+		Run("wait 119");
+		Assert.True(person);
+		Run("wait 2");
+		Assert.False(person);
+		Run("click DinoRightRotate", "wait 179", "click DinoRun");
+		Assert.True(Until(() => spawner.person && spawner.person != person, 300));
+	}
+
+	[Fact]
+	public void SoldiersComeShootWoundAndStopWhenBitten(){
+		Program.Start("DinoRush");
+		Run("click DinoRun");
+		Assert.True(Until(() => Clones("soldier").Length == 3, 240));
+		Run("click DinoIdle");
+		Assert.Equal(30, Far(Dino, Program.Find<LandMineScript>().transform.position), 0);
+		Assert.True(Until(() => Health.health < 100, 900));
+		Assert.Equal((Health.health, Health.health), ((int)Health.HealthBar1.value, (int)Health.HealthBar2.value));
+		Assert.NotEmpty(Clones("blood"));
+		Assert.NotEmpty(Clones("bullet"));
+		Assert.Contains(Clones("soldier"), s => s.animation.current == "soldierCrouch" && Sound(s, "GunSound").isPlaying);
+		Run("click DinoRun");
+		Assert.True(Until(() => Player.points > 0, 240));
+		var dead = Clones("soldier").First(s => s.GetComponent<BiteDetect>().IsDead);
+		var where = dead.transform.position;
+		Run("wait 120");
+		Assert.Equal((false, "soldierDieFront", where), (dead.GetComponent<SoldierScript>().isAlive, dead.animation.current, dead.transform.position));
+	}
+
+	[Fact]
+	public void CarsSpawnOnTheFarthestPointDriveRoundAndLeave(){
+		var drawn = Enumerable.Range(0, 10).Select(i => { Program.Start("DinoRush"); return Program.Find<TraficCar>().car.name; });
+		Assert.True(drawn.Distinct().Count() > 1);
+		var spawners = new[] {
+			(Program.Find<TraficDetect>().car, Program.Find<TraficDetect>().points, new[] { 1, 3, 5, 7 }),
+			(Program.Find<TraficCar>().car, Program.Find<TraficCar>().points, new[] { 1, 3, 5, 7 }),
+			(Program.Find<ParkTraffic>().car, Program.Find<ParkTraffic>().points, new[] { 2, 5, 8, 11 }) };
+		var spawns = spawners.Select(s => s.Item3.OrderByDescending(i => Far(s.Item2[i].gameObject, new Vector3())).First()).ToArray();
+		for (int i = 0; i < 3; i++) Assert.Equal(spawners[i].Item2[spawns[i]].position, spawners[i].Item1.transform.position);
+		Run("wait 30");
+		for (int i = 0; i < 3; i++) {
+			var next = spawners[i].Item2[(spawns[i] + 1) % spawners[i].Item2.Length].gameObject;
+			Assert.Equal(Far(next, spawners[i].Item2[spawns[i]].position) - 4, Far(next, spawners[i].Item1.transform.position), 0);
+		}
+		Run("click DinoRightRotate", "wait 89", "click DinoRun");
+		Assert.True(Until(() => Dino.transform.position.x > 40, 300));
+		Assert.Equal(3, Clones("Model_Cars").Length);
+		Run("click DinoIdle", "wait 360");
+		Assert.Empty(Clones("Model_Cars"));
+		Run("click DinoLeftRotate", "wait 179", "click DinoRun");
+		Assert.True(Until(() => Clones("Model_Cars").Length == 3, 300));
+	}
 }
