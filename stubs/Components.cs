@@ -69,25 +69,22 @@ namespace UnityEngine {
 				.Where(c => c.rigidbody == null || c.rigidbody.detectCollisions).ToList();
 		}
 
-		static bool Overlap(Collider a, Collider b){
-			var d = a.transform.position - b.transform.position;
-			var s = (a.size + b.size) * 0.5f;
-			return System.Math.Abs(d.x) < s.x && System.Math.Abs(d.y) < s.y && System.Math.Abs(d.z) < s.z;
-		}
-
 		/// <summary>When two colliders start to overlap and one has a Rigidbody, both get
-		/// OnCollisionEnter.</summary>
+		/// OnCollisionEnter. The boxes are swept along the axis they spread most on.</summary>
 		internal static void Simulate(){
 			var all = Colliders();
+			var boxes = all.Select((c, i) => (collider: c, index: i, body: c.rigidbody != null, min: c.transform.position - c.size * 0.5f, max: c.transform.position + c.size * 0.5f)).ToList();
+			var axis = Enumerable.Range(0, 3).OrderByDescending(a => boxes.Count == 0 ? 0 : boxes.Max(b => b.min[a] + b.max[a]) - boxes.Min(b => b.min[a] + b.max[a])).First();
+			boxes.Sort((a, b) => a.min[axis].CompareTo(b.min[axis]));
 			var now = new HashSet<(Collider, Collider)>();
-			for (int i = 0; i < all.Count; i++) {
-				for (int j = i + 1; j < all.Count; j++) {
-					var pair = (all[i], all[j]);
-					if ((all[i].rigidbody == null && all[j].rigidbody == null) || !Overlap(all[i], all[j])) continue;
-					now.Add(pair);
-					if (touching.Contains(pair)) continue;
-					Enter(all[i], all[j]);
-					Enter(all[j], all[i]);
+			for (int i = 0; i < boxes.Count; i++) {
+				for (int j = i + 1; j < boxes.Count && boxes[j].min[axis] < boxes[i].max[axis]; j++) {
+					var (a, b) = boxes[i].index < boxes[j].index ? (boxes[i], boxes[j]) : (boxes[j], boxes[i]);
+					if ((!a.body && !b.body) || a.min.y >= b.max.y || b.min.y >= a.max.y || a.min.x >= b.max.x || b.min.x >= a.max.x || a.min.z >= b.max.z || b.min.z >= a.max.z) continue;
+					now.Add((a.collider, b.collider));
+					if (touching.Contains((a.collider, b.collider))) continue;
+					Enter(a.collider, b.collider);
+					Enter(b.collider, a.collider);
 				}
 			}
 			touching = now;
