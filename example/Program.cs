@@ -4,7 +4,6 @@
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
-using UnityEngine.UI;
 
 public static class Program {
 	public static void Main(string[] args){

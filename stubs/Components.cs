@@ -43,7 +43,7 @@ namespace UnityEngine {
 		public Collider collider;
 	}
 
-	public enum RigidbodyConstraints { None = 0, FreezePositionY = 4, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64 }
+	public enum RigidbodyConstraints { FreezePositionY = 4, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64 }
 
 	public class Rigidbody : Component {
 		public bool isKinematic, useGravity = true, detectCollisions = true;

@@ -78,7 +78,7 @@ namespace UnityEngine {
 		public int fontSize;
 	}
 
-	public enum AndroidActivityIndicatorStyle { DontShow, Large }
+	public enum AndroidActivityIndicatorStyle { Large }
 
 	/// <summary>No phone here: there is no activity indicator to show.</summary>
 	public static class Handheld {

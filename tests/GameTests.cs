@@ -133,7 +133,7 @@ public class GameTests : Played {
 		Assert.Equal(6, person.GetComponent<NavMeshAgent>().speed);
 		Assert.True(Until(() => Player.points == 1, 1200));
 		Run("wait 1");
-		Assert.Equal(("Bite", "1"), (Clip, Scenes.pointLabel.text));
+		Assert.Equal(("Bite", "1", 100), (Clip, Scenes.pointLabel.text, Health.health));
 		Assert.True(Sound(person, "Scream").isPlaying);
 		Assert.NotEmpty(Clones("blood"));
 		var hunger = Player.hunger;
@@ -167,6 +167,24 @@ public class GameTests : Played {
 		var where = dead.transform.position;
 		Run("wait 120");
 		Assert.Equal((false, "soldierDieFront", where), (dead.GetComponent<SoldierScript>().isAlive, dead.animation.current, dead.transform.position));
+	}
+
+	[Fact]
+	public void TheMineCallsSoldiersOnceUntilTheDinosaurHasBeenFar(){
+		Program.Start("DinoRush");
+		var mine = Program.Find<LandMineScript>().transform.position;
+		Run("click DinoRun");
+		Assert.True(Until(() => Clones("soldier").Length == 3, 240));
+		var first = Clones("soldier");
+		Run("click DinoLeftRotate", "wait 179");
+		Assert.Equal(first, Clones("soldier"));
+		Run("click DinoRun");
+		Assert.True(Until(() => Clones("soldier").Length == 0, 3000));
+		Assert.True(Far(first[0], Dino.transform.position) > 199);
+		Run("click DinoRightRotate", "wait 179", "click DinoRun");
+		Assert.True(Until(() => Far(Dino, mine) < 30, 3000));
+		Run("wait 1");
+		Assert.Equal(3, Clones("soldier").Length);
 	}
 
 	[Fact]
