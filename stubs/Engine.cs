@@ -82,7 +82,7 @@ namespace UnityEngine {
 		static bool Runs(Component c){ return c.gameObject.active && !(c is Behaviour b && !b.enabled); }
 
 		static void Each(List<Component> all, string method){
-			foreach (var c in all) if (c.started && Runs(c)) Call(c, method);
+			foreach (var c in all) if (c.started) Call(c, method);
 		}
 
 		/// <summary>Calls a script's message, whatever its access, if it has one.</summary>
