@@ -1,6 +1,7 @@
 // The start: the host's part of the game. It registers the scenes, starts the one named by the
 // first argument (the main menu by default), reads the player's commands from standard input and
 // prints a status line after each.
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -38,8 +39,8 @@ public static class Program {
 			Input.Release(key);
 			Frames(1);
 		}
-		else if (command == "look 2" && Find<Camera>() != null) {
-			Find<Camera>().transform.rotation = Quaternion.Euler(float.Parse(w[2]), float.Parse(w[1]), 0);
+		else if (command == "look 2" && Find<Camera>() is Camera head) {
+			head.transform.rotation = Quaternion.Euler(float.Parse(w[2]), float.Parse(w[1]), 0);
 			Frames(1);
 		}
 		else if (command == "wait 1") Frames(int.Parse(w[1]));
@@ -68,7 +69,7 @@ public static class Program {
 		return Engine.objects.Where(o => o.active).Select(o => o.GetComponent<T>()).FirstOrDefault(c => c != null);
 	}
 
-	static int Count(string name){ return Engine.objects.Count(o => o.name.Contains(name) && o.name.EndsWith("(Clone)")); }
+	static List<GameObject> Clones(string name){ return Engine.objects.Where(o => o.name.Contains(name) && o.name.EndsWith("(Clone)")).ToList(); }
 
 	public static string Status(){
 		var status = string.Format("[{0} {1:F2}s] shown: {2}", Engine.scene, Time.timeSinceLevelLoad,
@@ -78,12 +79,11 @@ public static class Program {
 		if (Engine.scene != "DinoRush" || dino == null) return status;
 		var f = dino.transform.forward;
 		var heading = ((int)System.Math.Round(System.Math.Atan2(f.x, f.z) * 180 / System.Math.PI) + 360) % 360;
-		var civilians = Engine.objects.Where(o => o.name.Contains("Civilian") && o.name.EndsWith("(Clone)"))
-			.OrderBy(o => Vector3.Distance(o.transform.position, dino.transform.position)).ToList();
+		var civilians = Clones("Civilian").OrderBy(o => Vector3.Distance(o.transform.position, dino.transform.position)).ToList();
 		return status + string.Format(" | dino {0} heading {1} clip {2} | health {3} | {4} | points {5} | civilians {6}{7} | soldiers {8} | cars {9} | bullets {10}",
 			dino.transform.position, heading, dino.animation.current, dino.GetComponent<ShotAt>().health,
 			Scenes.hungerLabel.text, Scenes.pointLabel.text, civilians.Count,
 			civilians.Count > 0 ? " nearest " + civilians[0].transform.position : "",
-			Count("soldier"), Count("Model_Cars"), Count("bullet"));
+			Clones("soldier").Count, Clones("Model_Cars").Count, Clones("bullet").Count);
 	}
 }

@@ -66,7 +66,7 @@ namespace UnityEngine {
 
 		static List<Collider> Colliders(){
 			return Engine.objects.Where(o => o.active).SelectMany(o => o.components.OfType<Collider>())
-				.Where(c => c.rigidbody == null || c.rigidbody.detectCollisions).ToList();
+				.Where(c => c.rigidbody?.detectCollisions != false).ToList();
 		}
 
 		/// <summary>When two colliders start to overlap and one has a Rigidbody, both get
