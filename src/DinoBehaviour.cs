@@ -79,8 +79,8 @@ public class DinoBehaviour : MonoBehaviour {
 				DinoObj.animation.Play("run");
             }
 		}
-		// When a touch ends, the run clip drops back to idle unless DinoRun set run.
-		if(DinoObj.animation.IsPlaying("run") && dinostate == dinostates.idle && !run){
+		// When the touches end, the run clip drops back to idle unless DinoRun set run.
+		if(DinoObj.animation.IsPlaying("run") && dinostate == dinostates.idle && !run && Input.touches.Length == 0){
 			DinoObj.animation.Play("idle");
 		}
 		

@@ -27,7 +27,9 @@ public class GameTests : Played {
 	public void TouchAndButtonsSteerTheDinosaur(){
 		Program.Start("DinoRush");
 		Run("touch 1100 150 60");
-		Assert.Equal(10, Dino.transform.position.z, 1);
+		Assert.Equal((10, "run"), (System.Math.Round(Dino.transform.position.z, 1), Clip));
+		Run("wait 1");
+		Assert.Equal("idle", Clip);
 		Run("touch 90 150 30");
 		Assert.Equal(330, Heading);
 		Run("touch 280 150 30");
