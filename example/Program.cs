@@ -69,7 +69,13 @@ public static class Program {
 		return Engine.objects.Where(o => o.active).Select(o => o.GetComponent<T>()).FirstOrDefault(c => c != null);
 	}
 
-	static List<GameObject> Clones(string name){ return Engine.objects.Where(o => o.name.Contains(name) && o.name.EndsWith("(Clone)")).ToList(); }
+	public static List<GameObject> Clones(string name){ return Engine.objects.Where(o => o.name.Contains(name) && o.name.EndsWith("(Clone)")).ToList(); }
+
+	/// <summary>Degrees clockwise from +z, seen from above.</summary>
+	public static int Heading(Transform t){
+		var f = t.forward;
+		return ((int)System.Math.Round(System.Math.Atan2(f.x, f.z) * 180 / System.Math.PI) + 360) % 360;
+	}
 
 	public static string Status(){
 		var status = string.Format("[{0} {1:F2}s] shown: {2}", Engine.scene, Time.timeSinceLevelLoad,
@@ -77,11 +83,9 @@ public static class Program {
 		if (Engine.scene == "MainMenu") status += " | sound " + PlayerPrefs.GetInt("sound") + (AudioListener.pause ? " paused" : "");
 		var dino = GameObject.FindWithTag("Player") ?? Scenes.dino;
 		if (Engine.scene != "DinoRush" || dino == null) return status;
-		var f = dino.transform.forward;
-		var heading = ((int)System.Math.Round(System.Math.Atan2(f.x, f.z) * 180 / System.Math.PI) + 360) % 360;
 		var civilians = Clones("Civilian").OrderBy(o => Vector3.Distance(o.transform.position, dino.transform.position)).ToList();
 		return status + string.Format(" | dino {0} heading {1} clip {2} | health {3} | {4} | points {5} | civilians {6}{7} | soldiers {8} | cars {9} | bullets {10}",
-			dino.transform.position, heading, dino.animation.current, dino.GetComponent<ShotAt>().health,
+			dino.transform.position, Heading(dino.transform), dino.animation.current, dino.GetComponent<ShotAt>().health,
 			Scenes.hungerLabel.text, Scenes.pointLabel.text, civilians.Count,
 			civilians.Count > 0 ? " nearest " + civilians[0].transform.position : "",
 			Clones("soldier").Count, Clones("Model_Cars").Count, Clones("bullet").Count);

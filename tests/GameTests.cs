@@ -7,7 +7,7 @@ public class GameTests : Played {
 	static DinoBehaviour Player { get { return Dino.GetComponent<DinoBehaviour>(); } }
 	static ShotAt Health { get { return Dino.GetComponent<ShotAt>(); } }
 	static string Clip { get { return Dino.animation.current; } }
-	static int Heading { get { var f = Dino.transform.forward; return ((int)System.Math.Round(System.Math.Atan2(f.x, f.z) * 180 / System.Math.PI) + 360) % 360; } }
+	static int Heading { get { return Program.Heading(Dino.transform); } }
 
 	/// <summary>Runs frames until the condition holds, at most the given number.</summary>
 	static bool Until(System.Func<bool> condition, int frames){
@@ -116,7 +116,6 @@ public class GameTests : Played {
 		Assert.NotEqual(0, (int)(Dino.rigidbody.constraints & RigidbodyConstraints.FreezePositionY));
 	}
 
-	static GameObject[] Clones(string name){ return Engine.objects.Where(o => o.name.StartsWith(name) && o.name.EndsWith("(Clone)")).ToArray(); }
 	static AudioSource Sound(GameObject go, string child){ return Engine.objects.Single(o => o.name == child && o.transform.parent == go.transform).GetComponent<AudioSource>(); }
 	static float Far(GameObject go, Vector3 from){ return Vector3.Distance(go.transform.position, from); }
 
@@ -125,7 +124,7 @@ public class GameTests : Played {
 		Program.Start("DinoRush");
 		var spawner = Program.Find<CivilanScript>();
 		var person = spawner.person;
-		Assert.Equal(person, Clones("").Single(o => o.name.Contains("Civilian")));
+		Assert.Equal(person, Program.Clones("Civilian").Single());
 		Assert.Equal(new[] { 1, 3, 5, 7 }.Max(i => Far(spawner.points[i].gameObject, new Vector3())), Far(person, new Vector3()), 3);
 		Run("wait 1");
 		Assert.Contains(person.animation.current, new[] { "walk", "maleWalk" });
@@ -137,7 +136,7 @@ public class GameTests : Played {
 		Run("wait 1");
 		Assert.Equal(("Bite", "1", 100), (Clip, Scenes.pointLabel.text, Health.health));
 		Assert.True(Sound(person, "Scream").isPlaying);
-		Assert.NotEmpty(Clones("blood"));
+		Assert.NotEmpty(Program.Clones("blood"));
 		var hunger = Player.hunger;
 		Run("click DinoEat", "wait 59");
 		Assert.Equal(hunger - 10 + 60 * 0.003f, Player.hunger, 2);
@@ -155,17 +154,17 @@ public class GameTests : Played {
 	public void SoldiersComeShootWoundAndStopWhenBitten(){
 		Program.Start("DinoRush");
 		Run("click DinoRun");
-		Assert.True(Until(() => Clones("soldier").Length == 3, 240));
+		Assert.True(Until(() => Program.Clones("soldier").Count == 3, 240));
 		Run("click DinoIdle");
 		Assert.Equal(30, Far(Dino, Program.Find<LandMineScript>().transform.position), 0);
 		Assert.True(Until(() => Health.health < 100, 900));
 		Assert.Equal((Health.health, Health.health), ((int)Health.HealthBar1.value, (int)Health.HealthBar2.value));
-		Assert.NotEmpty(Clones("blood"));
-		Assert.NotEmpty(Clones("bullet"));
-		Assert.Contains(Clones("soldier"), s => s.animation.current == "soldierCrouch" && Sound(s, "GunSound").isPlaying);
+		Assert.NotEmpty(Program.Clones("blood"));
+		Assert.NotEmpty(Program.Clones("bullet"));
+		Assert.Contains(Program.Clones("soldier"), s => s.animation.current == "soldierCrouch" && Sound(s, "GunSound").isPlaying);
 		Run("click DinoRun");
 		Assert.True(Until(() => Player.points > 0, 240));
-		var dead = Clones("soldier").First(s => s.GetComponent<BiteDetect>().IsDead);
+		var dead = Program.Clones("soldier").First(s => s.GetComponent<BiteDetect>().IsDead);
 		var where = dead.transform.position;
 		Run("wait 120");
 		Assert.Equal((false, "soldierDieFront", where), (dead.GetComponent<SoldierScript>().isAlive, dead.animation.current, dead.transform.position));
@@ -176,17 +175,17 @@ public class GameTests : Played {
 		Program.Start("DinoRush");
 		var mine = Program.Find<LandMineScript>().transform.position;
 		Run("click DinoRun");
-		Assert.True(Until(() => Clones("soldier").Length == 3, 240));
-		var first = Clones("soldier");
+		Assert.True(Until(() => Program.Clones("soldier").Count == 3, 240));
+		var first = Program.Clones("soldier");
 		Run("click DinoLeftRotate", "wait 179");
-		Assert.Equal(first, Clones("soldier"));
+		Assert.Equal(first, Program.Clones("soldier"));
 		Run("click DinoRun");
-		Assert.True(Until(() => Clones("soldier").Length == 0, 3000));
+		Assert.True(Until(() => Program.Clones("soldier").Count == 0, 3000));
 		Assert.True(Far(first[0], Dino.transform.position) > 199);
 		Run("click DinoRightRotate", "wait 179", "click DinoRun");
 		Assert.True(Until(() => Far(Dino, mine) < 30, 3000));
 		Run("wait 1");
-		Assert.Equal(3, Clones("soldier").Length);
+		Assert.Equal(3, Program.Clones("soldier").Count);
 	}
 
 	[Fact]
@@ -206,10 +205,10 @@ public class GameTests : Played {
 		}
 		Run("click DinoRightRotate", "wait 89", "click DinoRun");
 		Assert.True(Until(() => Dino.transform.position.x > 40, 300));
-		Assert.Equal(3, Clones("Model_Cars").Length);
+		Assert.Equal(3, Program.Clones("Model_Cars").Count);
 		Run("click DinoIdle", "wait 360");
-		Assert.Empty(Clones("Model_Cars"));
+		Assert.Empty(Program.Clones("Model_Cars"));
 		Run("click DinoLeftRotate", "wait 179", "click DinoRun");
-		Assert.True(Until(() => Clones("Model_Cars").Length == 3, 300));
+		Assert.True(Until(() => Program.Clones("Model_Cars").Count == 3, 300));
 	}
 }
