@@ -30,7 +30,7 @@ public class MainMenu_VR : MonoBehaviour {
 	message.SetActive(true);
 	Input.gyro.enabled = true;
 	// Font size is 2% of the screen width, so 1920 px gives 38.
-	textStyle.fontSize  =  (int)(Screen.width * 2e-2f);
+	textStyle.fontSize  =  (int)(Screen.width * 0.02f);
 	
 		// The editor is exempt so the menu can be tested without a gyroscope.
 		if (SystemInfo.supportsGyroscope == false && (Application.platform != RuntimePlatform.WindowsEditor)) {
@@ -93,7 +93,7 @@ public class MainMenu_VR : MonoBehaviour {
 				else{
 						time=0;
 					}
-				if(time < Time.timeSinceLevelLoad && time != 0 && time < Time.timeSinceLevelLoad && hit.collider.name.Contains("Env1"))
+				if(time < Time.timeSinceLevelLoad && time != 0 && hit.collider.name.Contains("Env1"))
 				{
 					AudioSource.PlayClipAtPoint(playClickSound,transform.position);
 				time=0;
@@ -111,7 +111,7 @@ public class MainMenu_VR : MonoBehaviour {
 		{
 		// One label per eye half, at 2% and 52% of the width. The count is truncated, so 2.7 s
 		// shows 2.
-		GUI.Label(new Rect(Screen.width * 2e-2f,Screen.height * 0.25f,Screen.width,Screen.width),"Button will press in : " + (int)(time - Time.timeSinceLevelLoad),textStyle);
+		GUI.Label(new Rect(Screen.width * 0.02f,Screen.height * 0.25f,Screen.width,Screen.width),"Button will press in : " + (int)(time - Time.timeSinceLevelLoad),textStyle);
 		GUI.Label(new Rect(Screen.width * 0.520f,Screen.height * 0.25f,Screen.width,Screen.width),"Button will press in : " + (int)(time - Time.timeSinceLevelLoad),textStyle);
 		
 		}
