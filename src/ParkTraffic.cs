@@ -40,7 +40,7 @@ public class ParkTraffic : MonoBehaviour {
 
 		
 		// Picks the checkpoint farthest from the player. On a tie the lower index wins.
-		float max = System.Linq.Enumerable.Max(DistArray);
+		float max = DistArray.Max();
 		int maxIndex= DistArray.ToList().IndexOf(max);
 
 		

@@ -39,7 +39,7 @@ public class TraficCar : MonoBehaviour {
 	
 		
 		
-		float max = System.Linq.Enumerable.Max(DistArray);
+		float max = DistArray.Max();
 		int maxIndex= DistArray.ToList().IndexOf(max);
 
 		// Index 0 to 3 maps to points 1, 3, 5, 7, so the car spawns on the checked point farthest

@@ -51,7 +51,7 @@ public class TraficDetect : MonoBehaviour {
         	print("Element number" + i + ":" + DistArray[i]);
     		}
 		
-		float max = System.Linq.Enumerable.Max(DistArray);
+		float max = DistArray.Max();
 		int maxIndex= DistArray.ToList().IndexOf(max);
 
 		print("Farthest point is" + maxIndex);
