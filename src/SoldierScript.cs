@@ -54,8 +54,6 @@ public class SoldierScript : MonoBehaviour {
 				IsSafe = false;
 			}else{IsSafe = true;}
 
-		Vector3 TempFarVec = new Vector3(DinoObj.transform.position.x,DinoObj.transform.position.y,DinoObj.transform.position.z+20);
-
 		// !InPosition already means more than 21 away, so the >20 test always holds here.
 		if(!InPosition && Vector3.Distance(transform.position,DinoObj.transform.position)>20f)
 		{
@@ -109,10 +107,10 @@ public class SoldierScript : MonoBehaviour {
 	if(ShootEnable==5)
 		{
 		ShotSoundObj.Play();
-		Rigidbody temp = (Instantiate(PrefabOfBullet,ShootPosition.position,ShootPosition.rotation)) as Rigidbody;
-		temp.rigidbody.AddForce(ShootPosition.forward * ShootForce);
+		Rigidbody bullet = (Instantiate(PrefabOfBullet,ShootPosition.position,ShootPosition.rotation)) as Rigidbody;
+		bullet.rigidbody.AddForce(ShootPosition.forward * ShootForce);
 		// The bullet's renderer is switched on explicitly after spawning.
-		temp.renderer.enabled = true;
+		bullet.renderer.enabled = true;
 		}
 		
 		}
